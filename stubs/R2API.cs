@@ -21,5 +21,17 @@ namespace On.RoR2
 		public delegate void hook_HandlePlayerFirstEntryAnimation(orig_HandlePlayerFirstEntryAnimation orig, global::RoR2.Run self, global::RoR2.CharacterBody body, Vector3 spawnPosition, Quaternion spawnRotation);
 
 		public static event hook_HandlePlayerFirstEntryAnimation HandlePlayerFirstEntryAnimation;
+
+		// The last handler added runs outermost; the innermost orig is the game's own method.
+		internal static void Call(orig_HandlePlayerFirstEntryAnimation own, global::RoR2.Run self, global::RoR2.CharacterBody body, Vector3 spawnPosition, Quaternion spawnRotation)
+		{
+			orig_HandlePlayerFirstEntryAnimation next = own;
+			foreach (hook_HandlePlayerFirstEntryAnimation hook in HandlePlayerFirstEntryAnimation?.GetInvocationList() ?? new System.Delegate[0])
+			{
+				orig_HandlePlayerFirstEntryAnimation inner = next;
+				next = (runSelf, runBody, position, rotation) => hook(inner, runSelf, runBody, position, rotation);
+			}
+			next(self, body, spawnPosition, spawnRotation);
+		}
 	}
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using EntityStates;
+using RoR2.CharacterAI;
 using UnityEngine;
 
 namespace RoR2
@@ -62,6 +63,51 @@ namespace RoR2
 	/// <summary>A run of the game, which players enter.</summary>
 	public class Run : MonoBehaviour
 	{
+		public readonly List<CharacterBody> enteredBodies = new List<CharacterBody>();
+
+		public void HandlePlayerFirstEntryAnimation(CharacterBody body, Vector3 spawnPosition, Quaternion spawnRotation)
+		{
+			On.RoR2.Run.Call((self, entered, position, rotation) => self.enteredBodies.Add(entered), this, body, spawnPosition, spawnRotation);
+		}
+	}
+
+	/// <summary>The content that the plugin names, made afresh on each load.</summary>
+	public static class GameContent
+	{
+		public static void Load()
+		{
+			Body("LemurianBody", typeof(LemurianPrimaryState), typeof(LemurianSecondaryState));
+			Body("LemurianBruiserBody", typeof(BruiserPrimaryState));
+			GameObject master = new GameObject("LemurianMaster");
+			master.AddComponent<AISkillDriver>();
+			master.AddComponent<AISkillDriver>();
+			Resources.assets["SpawnCards/CharacterSpawnCards/cscLemurian"] = new SpawnCard { prefab = master };
+		}
+
+		private static void Body(string name, params Type[] states)
+		{
+			GameObject body = BodyCatalog.bodyPrefabs[name] = new GameObject(name);
+			EntityStateMachine stateMachine = body.AddComponent<EntityStateMachine>();
+			foreach (Type state in states)
+			{
+				GenericSkill skill = body.AddComponent<GenericSkill>();
+				skill.stateMachine = stateMachine;
+				skill.activationState = new SerializableEntityStateType(state);
+			}
+			body.AddComponent<SkillLocator>().primary = body.GetComponent<GenericSkill>();
+		}
+
+		private class LemurianPrimaryState : EntityState
+		{
+		}
+
+		private class BruiserPrimaryState : EntityState
+		{
+		}
+
+		private class LemurianSecondaryState : EntityState
+		{
+		}
 	}
 }
 
