@@ -20,59 +20,59 @@ namespace SkillTest
 			// last, so the prefab edits finish before the entry continues.
 			On.RoR2.Run.HandlePlayerFirstEntryAnimation += (orig, self, body, spawnPosition, spawnRotation) =>
 			{
-				GameObject gameObject = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody");
+				GameObject bodyPrefab = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody");
 				// Guard against repeated entries: once utility is assigned, later calls skip
 				// everything, so the added skills and drivers are never duplicated on the shared
 				// prefab.
-				if (!gameObject.GetComponent<RoR2.SkillLocator>().utility)
+				if (!bodyPrefab.GetComponent<RoR2.SkillLocator>().utility)
 				{
-					gameObject.AddComponent<RoR2.GenericSkill>();
+					bodyPrefab.AddComponent<RoR2.GenericSkill>();
 					// Index 2 assumes the body already carries exactly two GenericSkill
 					// components; the one just added is read back by position, so a different
 					// existing count would configure the wrong skill.
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].skillName = "Dash";
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].baseRechargeInterval = 5f;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].baseMaxStock = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].rechargeStock = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].isBullets = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].shootDelay = 0.3f;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].beginSkillCooldownOnSkillEnd = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].skillName = "Dash";
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].baseRechargeInterval = 5f;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].baseMaxStock = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].rechargeStock = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].isBullets = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].shootDelay = 0.3f;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].beginSkillCooldownOnSkillEnd = false;
 					// Shares the primary skill's state machine, so the dash and the primary cannot
 					// run at the same time.
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].stateMachine = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponent<RoR2.SkillLocator>().primary.stateMachine;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].activationState = new EntityStates.SerializableEntityStateType(typeof(EntityStates.Commando.DodgeState));
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].interruptPriority = EntityStates.InterruptPriority.Skill;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].isCombatSkill = true;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].noSprint = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].canceledFromSprinting = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].mustKeyPress = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].requiredStock = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].stockToConsume = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[2].hasExecutedSuccessfully = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].stateMachine = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponent<RoR2.SkillLocator>().primary.stateMachine;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].activationState = new EntityStates.SerializableEntityStateType(typeof(EntityStates.Commando.DodgeState));
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].interruptPriority = EntityStates.InterruptPriority.Skill;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].isCombatSkill = true;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].noSprint = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].canceledFromSprinting = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].mustKeyPress = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].requiredStock = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].stockToConsume = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[2].hasExecutedSuccessfully = false;
 					// Slots the configured component as the utility skill, which is also what the
 					// guard above checks.
-					gameObject.GetComponent<RoR2.SkillLocator>().utility = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponents<RoR2.GenericSkill>()[2];
+					bodyPrefab.GetComponent<RoR2.SkillLocator>().utility = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponents<RoR2.GenericSkill>()[2];
 					// Again assumes the appended component lands at index 3, after the dash.
-					gameObject.AddComponent<RoR2.GenericSkill>();
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].skillName = "TripleFire";
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].baseRechargeInterval = 10f;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].baseMaxStock = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].rechargeStock = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].isBullets = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].shootDelay = 0.3f;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].beginSkillCooldownOnSkillEnd = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].stateMachine = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponent<RoR2.SkillLocator>().primary.stateMachine;
+					bodyPrefab.AddComponent<RoR2.GenericSkill>();
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].skillName = "TripleFire";
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].baseRechargeInterval = 10f;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].baseMaxStock = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].rechargeStock = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].isBullets = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].shootDelay = 0.3f;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].beginSkillCooldownOnSkillEnd = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].stateMachine = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponent<RoR2.SkillLocator>().primary.stateMachine;
 					// Borrows the bruiser body's primary state as the triple-fire attack.
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].activationState = RoR2.BodyCatalog.FindBodyPrefab("LemurianBruiserBody").GetComponent<RoR2.SkillLocator>().primary.activationState;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].interruptPriority = EntityStates.InterruptPriority.Skill;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].isCombatSkill = true;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].noSprint = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].canceledFromSprinting = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].mustKeyPress = false;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].requiredStock = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].stockToConsume = 1;
-					gameObject.GetComponents<RoR2.GenericSkill>()[3].hasExecutedSuccessfully = false;
-					gameObject.GetComponent<RoR2.SkillLocator>().special = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponents<RoR2.GenericSkill>()[3];
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].activationState = RoR2.BodyCatalog.FindBodyPrefab("LemurianBruiserBody").GetComponent<RoR2.SkillLocator>().primary.activationState;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].interruptPriority = EntityStates.InterruptPriority.Skill;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].isCombatSkill = true;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].noSprint = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].canceledFromSprinting = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].mustKeyPress = false;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].requiredStock = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].stockToConsume = 1;
+					bodyPrefab.GetComponents<RoR2.GenericSkill>()[3].hasExecutedSuccessfully = false;
+					bodyPrefab.GetComponent<RoR2.SkillLocator>().special = RoR2.BodyCatalog.FindBodyPrefab("LemurianBody").GetComponents<RoR2.GenericSkill>()[3];
 					// AI drivers live on the master prefab referenced by the spawn card, not on
 					// the body.
 					SpawnCard spawnCard = (SpawnCard)Resources.Load("SpawnCards/CharacterSpawnCards/cscLemurian");
